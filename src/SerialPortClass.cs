@@ -1,0 +1,59 @@
+using System.IO.Ports;
+using System;
+using System.Threading;
+
+namespace ASCOM.PELRONIA
+{
+    class SerialPortClass
+    {
+        public SerialPort serialPort;
+        public int recStrSize;
+        public string recStr = "";
+        public SerialPortClass(string portName, bool isCFW2)
+        {
+            this.serialPort = new SerialPort(portName, 9600, Parity.None, 8, StopBits.One);
+            this.serialPort.ReceivedBytesThreshold = 1;
+            if (isCFW2)
+            {
+                // Only the CFW2 wheel type gets its replies read and parsed.
+                this.serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
+            }
+        }
+        private void _serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            SerialPort sp = sender as SerialPort;
+            // Waits so the rest of the reply arrives before reading; with the threshold of 1 the
+            // event fires on the first byte.
+            Thread.Sleep(100);
+            this.recStrSize = sp.BytesToRead;
+            this.recStr = sp.ReadExisting();
+            // Throws FormatException if the reply is empty or not purely numeric, for example when
+            // the 100 ms wait split a reply.
+            FilterWheel.receivedData = Convert.ToInt32(recStr);
+        }
+        public void _serialPort_write(string text, bool isCFW2)
+        {
+            if (isCFW2)
+            {
+                // Sets -1 so the driver can tell a fresh reply from the previous one.
+                FilterWheel.receivedData = -1;
+                this.serialPort.Write(text);
+            }
+            else
+                this.serialPort.Write(text);
+
+        }
+        public void _serialPort_open()
+        {
+            this.serialPort.Open();
+        }
+        public void _serialPort_close()
+        {
+            this.serialPort.Close();
+        }
+        public bool _serialPort_isOpen()
+        {
+            return this.serialPort.IsOpen;
+        }
+    }
+}
