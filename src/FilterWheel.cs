@@ -1,0 +1,7 @@
+namespace ASCOM.PELRONIA
+{
+    class FilterWheel
+    {
+        public static int receivedData;
+    }
+}
