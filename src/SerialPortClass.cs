@@ -22,14 +22,21 @@ namespace ASCOM.PELRONIA
         private void _serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             SerialPort sp = sender as SerialPort;
-            // Waits so the rest of the reply arrives before reading; with the threshold of 1 the
-            // event fires on the first byte.
-            Thread.Sleep(100);
+            // Waits until no more of the reply arrives for 100 ms before reading; with the threshold
+            // of 1 the event fires on the first byte.
+            do
+            {
+                this.recStrSize = sp.BytesToRead;
+                Thread.Sleep(100);
+            }
+            while (sp.BytesToRead > this.recStrSize);
             this.recStrSize = sp.BytesToRead;
             this.recStr = sp.ReadExisting();
-            // Throws FormatException if the reply is empty or not purely numeric, for example when
-            // the 100 ms wait split a reply.
-            FilterWheel.receivedData = Convert.ToInt32(recStr);
+            // Keeps the last value if the reply is empty or not purely numeric.
+            if (int.TryParse(this.recStr, out int position))
+            {
+                FilterWheel.receivedData = position;
+            }
         }
         public void _serialPort_write(string text, bool isCFW2)
         {
